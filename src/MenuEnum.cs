@@ -1,0 +1,9 @@
+public enum MenuEnum
+{
+	Main,
+	Home,
+	Mall,
+	Photoshoot,
+	DailyBonus,
+	BuyMoney
+}
