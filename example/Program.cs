@@ -23,7 +23,7 @@ public static class Program
 	}
 
 	// A line: the controller method that a scene button calls (MenuMall ...); category N, item N or mission N, a click
-	// on the Nth entry of that list; escape; pause; resume. False once the game has quit.
+	// on the Nth entry of that list; escape; pause; resume; an empty line only lets the frame pass. False once the game has quit.
 	public static bool Do(StyleGirlController game, string line)
 	{
 		string[] words = line.Trim().Split(' ');
@@ -49,7 +49,7 @@ public static class Program
 			{
 				Engine.Broadcast("OnApplicationPause", words[0] == "pause");
 			}
-			else
+			else if (words[0] != "")
 			{
 				MethodInfo button = typeof(StyleGirlController).GetMethod(words[0], Type.EmptyTypes);
 				if (button == null)
