@@ -406,6 +406,11 @@ public class StyleGirlController : MonoBehaviour
 				JudgeQuotes [1].Text = "That skirt was a good choice.";
 				score++;
 			}
+			else if(DressTheme == (int)ClothingTheme.Casual)
+			{
+				JudgeQuotes [1].Text = "That was a good choice.";
+				score++;
+			}
 			else
 			{
 				JudgeQuotes [1].Text = "This outfit, as a whole, doesn't work for me.";
@@ -625,6 +630,11 @@ public class StyleGirlController : MonoBehaviour
 				JudgeQuotes [1].Text = "The skirt is ok, but could be better!";
 				score++;
 			} 
+			else if(DressTheme == (int)ClothingTheme.Club)
+			{
+				JudgeQuotes [1].Text = "That was a good choice.";
+				score++;
+			}
 			else if(DressTheme == (int)ClothingTheme.Formal) 
 			{
 				JudgeQuotes [1].Text = "The dress is ok, but could be better.";

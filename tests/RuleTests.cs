@@ -46,6 +46,21 @@ public class RuleTests
 		Assert.Equal((10000 + winnings).ToString(), game.Money);
 	}
 
+	// A dress of the theme is judged as the bottom too, in the Casual and the Club shoots.
+	[Theory]
+	[InlineData(0, ClothingTheme.Casual, 1f)]
+	[InlineData(3, ClothingTheme.Club, 0.6f)]
+	public void ADressOfTheThemeCountsAsItsBottom(int mission, ClothingTheme theme, float score)
+	{
+		Game game = new Game();
+		game.controller.categories[1].clothes[0].theme = theme;
+		game.controller.BeginMission(mission);
+		game.controller.EquipClothing(new ClothingItemID(1, 0));
+		game.controller.EquipClothing(new ClothingItemID(3, 0));
+		Assert.Contains("judge 2: That was a good choice.", game.Do("FinishMission"));
+		Assert.Equal(score, game.controller.ScoreProgressBar.Value);
+	}
+
 	[Fact]
 	public void APlayedMissionWaitsTillTomorrowAndOnlyTheNextOneOpens()
 	{
