@@ -2,7 +2,7 @@ using System;
 using System.IO;
 using Xunit;
 
-// The rules that the jobs rest on.
+// The rules that the screens rest on.
 public class RuleTests
 {
 	[Fact]

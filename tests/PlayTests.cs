@@ -3,9 +3,9 @@ using System.Linq;
 using UnityEngine;
 using Xunit;
 
-// One test a job of JOBS.md, on the shipped data. Tops: Tee (owned), Flannel 800, SilkBlouse (hidden); Dresses:
-// Sundress (owned), Gown 12000; Bottoms: Jeans, Miniskirt (owned); Shoes: Sneakers (owned), Boots 1000.
-public class JobTests
+// One test for each thing a player does, on the shipped data. Tops: Tee (owned), Flannel 800, SilkBlouse (hidden);
+// Dresses: Sundress (owned), Gown 12000; Bottoms: Jeans, Miniskirt (owned); Shoes: Sneakers (owned), Boots 1000.
+public class PlayTests
 {
 	[Fact]
 	public void StartLoadsMissionsAndCategoriesGivesANewPlayer10000AndShowsTheGiftOnce()
