@@ -1049,8 +1049,7 @@ public class StyleGirlController : MonoBehaviour
 
     public void SaveGame()
     {
-		string newData = string.Empty;
-		newData = "mo|"+PlayerMoney+"\n";
+		string newData = "mo|"+PlayerMoney+"\n";
 		for(int i =0; i < purchasedItems.Count;i++)
 		{
 			newData += "pi|"+purchasedItems[i].category+"|"+purchasedItems[i].index +"\n";
